@@ -265,7 +265,7 @@ using System.Collections.Generic;
 
             rIsland.SetLocation(randomX, randomZ);
             rIsland.SetCoherence(0.3f);
-            nIsland.SetSmoothDistance(40);
+            rIsland.SetSmoothDistance(40);
             rIsland.AddToClass(islandClass);
             rIsland.SetObeyWorldCircleConstraint(false);
             rIsland.Build();
@@ -683,7 +683,7 @@ using System.Collections.Generic;
             // This move trigger has no condition of its own. It runs only when the spawn trigger
             // fires it after each deployment.
             attackMoveTigger = CreateTrigger(camp + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
-                TriggerEffect_ArmyMove(playerID, armyIDDeploy, strTargetLoc, "true");
+                TriggerEffect_ArmyMove(playerID, armyIDDeploy, strTargetLoc, "true", triggerLoop);
         }
 
 
@@ -704,9 +704,8 @@ using System.Collections.Generic;
 
         if (MaintainCount > 0)
         {
-            // With "<=", deployment continues while the count equals MaintainCount, so the count
-            // can reach MaintainCount + 1.
-            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<=", MaintainCount);
+            // With "<", deployment stops once the unit count reaches MaintainCount.
+            TriggerCondition_PlayerUnitCount(playerID, strDeployUnit, "<", MaintainCount);
         }
 
         if (!string.IsNullOrEmpty(strReqQuestVar))
