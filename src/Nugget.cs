@@ -7,12 +7,9 @@
 
         private static readonly string[] m_NuggetTypes = new[] {"Nugget_Food", "Nugget_Wood", "Nugget_Gold", "Nugget_Stone"};
 
-        private bool m_Valid;
-
     public Nugget(int index) : base("nugget" + index)
     {
-        m_Valid = index >= 0 && index < m_NuggetTypes.Length;
-        if (m_Valid)
+        if (index >= 0 && index < m_NuggetTypes.Length)
         {
             AddItem(m_NuggetTypes[index]);
         }
@@ -20,6 +17,6 @@
 
     public bool IsValid()
     {
-        return m_Valid;
+        return items.Count > 0;
     }
 }
