@@ -198,7 +198,7 @@ using System.Collections.Generic;
     // MEAT objects
             Constraint predatorConstraintType = new TypeDistanceConstraint("predator vs predator", predatorType, 80);
             Constraint predatorConstraintClass = new ClassDistanceConstraint("predator vs forest", forestClass, 10);
-            Constraint dangerousPredatorConstraintClass = new ClassDistanceConstraint("forest vs forest", forestClass, 30);
+            Constraint forestConstraintClass = new ClassDistanceConstraint("forest vs forest", forestClass, 30);
 
     // object constraints
             Constraint avoidGold = new TypeDistanceConstraint("gold vs gold", "MineGold", 75);
@@ -216,7 +216,7 @@ using System.Collections.Generic;
 
     // dangerous constraints
         Constraint avoidDangerousPredator = new TypeDistanceConstraint("dangerous vs dangerous", dangerousType, 60);
-        Constraint dangerousPreadtorConstraintClass = new ClassDistanceConstraint("dangerous vs forest", forestClass, 10);
+        Constraint dangerousPredatorConstraintClass = new ClassDistanceConstraint("dangerous vs forest", forestClass, 10);
 
     // ********************************
     // Generate NPC islands
@@ -458,7 +458,7 @@ using System.Collections.Generic;
 
                     newForest.AddConstraint(avoidAll);
                     newForest.AddConstraint(avoidCliff);
-                    newForest.AddConstraint(dangerousPredatorConstraintClass);
+                    newForest.AddConstraint(forestConstraintClass);
                     newForest.AddConstraint(treeResourceConstraint);
                     newForest.AddConstraint(avoidQuestTarget);
                     newForest.AddConstraint(avoidPlayer);
@@ -546,7 +546,7 @@ using System.Collections.Generic;
             blackPowderAnimalsInHerds.AddConstraint(avoidAll);
             blackPowderAnimalsInHerds.AddConstraint(avoidPlayerFar);
             blackPowderAnimalsInHerds.AddConstraint(avoidDangerousPredator);
-            blackPowderAnimalsInHerds.AddConstraint(dangerousPreadtorConstraintClass);
+            blackPowderAnimalsInHerds.AddConstraint(dangerousPredatorConstraintClass);
             blackPowderAnimalsInHerds.AddConstraint(avoidQuestTarget);
         // place packs depending on map size
         for (int i = 1; i < 3 * majorPolises; i++)
@@ -610,7 +610,7 @@ using System.Collections.Generic;
 
         string deployStr = null;
 
-        int attackMoveTigger = -1;
+        int attackMoveTrigger = -1;
         int triggerLoop = -1;
         int armyIDSpawn = -1;
 
@@ -682,7 +682,7 @@ using System.Collections.Generic;
 
             // This move trigger has no condition of its own. It runs only when the spawn trigger
             // fires it after each deployment.
-            attackMoveTigger = CreateTrigger(camp + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+            attackMoveTrigger = CreateTrigger(camp + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
                 TriggerEffect_ArmyMove(playerID, armyIDDeploy, strTargetLoc, "true", triggerLoop);
         }
 
@@ -721,9 +721,9 @@ using System.Collections.Generic;
         // Deploy first, then fire the move trigger, so the units just created are included in the
         // move order.
         TriggerEffect_ArmyDeploy(playerID, armyIDDeploy, strDeployUnit, deployStr, 1, deploy_success);
-        if (attackMoveTigger > -1)
+        if (attackMoveTrigger > -1)
         {
-            TriggerEffect_FireEvent(attackMoveTigger);
+            TriggerEffect_FireEvent(attackMoveTrigger);
         }
 
         // SetTriggerActive(false) applies to the spawn trigger just created and must run before
@@ -763,7 +763,7 @@ using System.Collections.Generic;
 
         string deployStr = null;
 
-        int attackMoveTigger = -1;
+        int attackMoveTrigger = -1;
         int triggerLoop = -1;
         int armyIDSpawn = -1;
 
@@ -838,7 +838,7 @@ using System.Collections.Generic;
                     TriggerEffect_ArmyMove(playerID, armyIDDeploy, strTargetLoc, "true");
             }
 
-            attackMoveTigger = CreateTrigger(camp + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
+            attackMoveTrigger = CreateTrigger(camp + m_CurrentCampIndex + "_TRIGGER_MOVE", false, false);
                 // The loop trigger index is passed along with the move. Its value is -1 when
                 // bForceArmy is false.
                 TriggerEffect_ArmyMove(playerID, armyIDDeploy, strTargetLoc, "true", triggerLoop);
@@ -879,9 +879,9 @@ using System.Collections.Generic;
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID, armyIDDeploy, strDeployUnit, deployStr, 1, deploy_success);
-        if (attackMoveTigger > -1)
+        if (attackMoveTrigger > -1)
         {
-            TriggerEffect_FireEvent(attackMoveTigger);
+            TriggerEffect_FireEvent(attackMoveTrigger);
         }
 
         if (nStartDelay > 0.0f)
