@@ -624,39 +624,39 @@ using System.Collections.Generic;
         }
 
         ///////////////////////////////////////////////
-        // ObjectDef Def1
+        // ObjectDef factoryDef
         //
         // A factory structure
         ///////////////////////////////////////////////
-        ObjectDef Def1 = new ObjectDef( camp + m_CurrentCampIndex + "_FACTORY" );
-        Def1.AddItem( strFactoryUnit, 1); // There is 1 of this item
-        Def1.AddToClass( cSpawnerClass);
+        ObjectDef factoryDef = new ObjectDef( camp + m_CurrentCampIndex + "_FACTORY" );
+        factoryDef.AddItem( strFactoryUnit, 1); // There is 1 of this item
+        factoryDef.AddToClass( cSpawnerClass);
 
         if (nEdgeDist > 0.0f)
         {
             Constraint edgeConstraint = new EdgeDistanceConstraint( camp + m_CurrentCampIndex + "_EDGE", spawnArea, nEdgeDist);
-            Def1.AddConstraint( edgeConstraint );
+            factoryDef.AddConstraint( edgeConstraint );
         }
 
         if (nClassDist > 0.0f)
         {
             Constraint classConstraint = new ClassDistanceConstraint( camp + m_CurrentCampIndex + "_CLASS", cSpawnerClass, nClassDist); //but also, avoid previous camps and misc stuff that's nearby
 
-            Def1.AddConstraint( classConstraint );
+            factoryDef.AddConstraint( classConstraint );
         }
 
-        Def1.PlaceInArea( playerID, spawnArea, 1);
+        factoryDef.PlaceInArea( playerID, spawnArea, 1);
 
         // The deploy point comes from the factory's actual placed position, not from the area, so
         // units appear at the factory.
-        RandomMap.GetUnitPosition(Def1.GetUnitPlacedOfPlayer(playerID), out nX, out nZ);
+        RandomMap.GetUnitPosition(factoryDef.GetUnitPlacedOfPlayer(playerID), out nX, out nZ);
         deployStr = RandomMap.GetTriggerLocationString(nX, nZ);
 
         // create the trigger for checking the army and deployment
         armyIDSpawn = RandomMap.CreateArmy(playerID, camp + m_CurrentCampIndex + "_ARMY_SPAWN");
         // The factory is put into its own army so the spawn trigger can test whether it is still
         // near the deploy point.
-        RandomMap.AddUnitsToArmy(playerID, armyIDSpawn, Def1.mID);
+        RandomMap.AddUnitsToArmy(playerID, armyIDSpawn, factoryDef.mID);
 
         ///////////////////////////////////////////////
         // Add the camp into the camp group.
@@ -777,35 +777,35 @@ using System.Collections.Generic;
         if (!string.IsNullOrEmpty(strFactoryUnit))
         {
             ///////////////////////////////////////////////
-            // ObjectDef Def1
+            // ObjectDef factoryDef
             //
             // A factory structure
             ///////////////////////////////////////////////
-            ObjectDef Def1 = new ObjectDef( camp + m_CurrentCampIndex + "_FACTORY" );
-            Def1.AddItem( strFactoryUnit, 1); // There is 1 of this item
+            ObjectDef factoryDef = new ObjectDef( camp + m_CurrentCampIndex + "_FACTORY" );
+            factoryDef.AddItem( strFactoryUnit, 1); // There is 1 of this item
 
-            Def1.SetMinDistance(minFactoryDistance);
-            Def1.SetMaxDistance(maxFactoryDistance);
+            factoryDef.SetMinDistance(minFactoryDistance);
+            factoryDef.SetMaxDistance(maxFactoryDistance);
 
-            Def1.AddToClass( cSpawnerClass);
+            factoryDef.AddToClass( cSpawnerClass);
 
             // A null constraint list is allowed and means the factory has no extra constraints.
             if (factoryConstraints != null)
             {
                 foreach (var constraint in factoryConstraints)
                 {
-                    Def1.AddConstraint(constraint);
+                    factoryDef.AddConstraint(constraint);
                 }
             }
 
-            Def1.PlaceAtLoc( playerID, locX, locZ, 1);
+            factoryDef.PlaceAtLoc( playerID, locX, locZ, 1);
 
-            RandomMap.GetUnitPosition(Def1.GetUnitPlacedOfPlayer(playerID), out nX, out nZ);
+            RandomMap.GetUnitPosition(factoryDef.GetUnitPlacedOfPlayer(playerID), out nX, out nZ);
             deployStr = RandomMap.GetTriggerLocationString(nX, nZ);
 
             // create the trigger for checking the army and deployment
             armyIDSpawn = RandomMap.CreateArmy(playerID, camp + m_CurrentCampIndex + "_ARMY_SPAWN");
-            RandomMap.AddUnitsToArmy(playerID, armyIDSpawn, Def1.mID);
+            RandomMap.AddUnitsToArmy(playerID, armyIDSpawn, factoryDef.mID);
         }
         else
         {
