@@ -116,18 +116,18 @@ using System.Collections.Generic;
 
         RandomMap.SetStatusText("", 0.01f);
 
-        var kilometersSquaredPerNonGaiaPlayer = 21000;
+        var squareMetersPerNonGaiaPlayer = 21000;
         var majorPolises = 2;
         // The size names are compared case-insensitively. Any value other than Small or Large
         // keeps the default of 21000 per player and 2 major poleis.
         if (String.Compare(questMapSize, "Small", true) == 0) {
-            kilometersSquaredPerNonGaiaPlayer = 36000;
+            squareMetersPerNonGaiaPlayer = 36000;
             majorPolises = 1;
         } else if (String.Compare(questMapSize, "Large", true) == 0) {
-            kilometersSquaredPerNonGaiaPlayer = 52000;
+            squareMetersPerNonGaiaPlayer = 52000;
             majorPolises = 4;
         }
-        int playerArea = kilometersSquaredPerNonGaiaPlayer * cNumberNonGaiaPlayers;
+        int playerArea = squareMetersPerNonGaiaPlayer * cNumberNonGaiaPlayers;
 
         // Map side is twice the square root of the total player area. For example, two players on
         // the default size give 21000 * 2 = 42000, and 2 * sqrt(42000) ≈ 409 m per side.
@@ -312,7 +312,7 @@ using System.Collections.Generic;
 
         var e_built = false;
         var g_built = false;
-        int failcount = 0;
+        int attemptCount = 0;
 
         // Retries only the quest areas that have not built yet, until both E and G exist. The pass
         // count caps this at 100, so after the loop either area may still be missing.
@@ -344,8 +344,8 @@ using System.Collections.Generic;
             }
 
             // give up after this many attempts
-            failcount++;
-            if(failcount >= 100)
+            attemptCount++;
+            if(attemptCount >= 100)
                 break;
         }
 
@@ -525,33 +525,33 @@ using System.Collections.Generic;
 
         // place meat
         int numPredatorGroup = -1;
-        var redAnimalsInHerds = new ObjectDef("predator");
+        var predatorsInHerds = new ObjectDef("predator");
             numPredatorGroup = RandomMap.RandInt(1, suggestedPredatorNum);
-            redAnimalsInHerds.AddItem(predatorType, numPredatorGroup, 4);
-            redAnimalsInHerds.SetMinDistance(0);
-            redAnimalsInHerds.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
-            redAnimalsInHerds.AddConstraint(avoidAll);
-            redAnimalsInHerds.AddConstraint(avoidWater);
-            redAnimalsInHerds.AddConstraint(predatorConstraintType);
-            redAnimalsInHerds.AddConstraint(predatorConstraintClass);
-            redAnimalsInHerds.AddConstraint(avoidPlayerFar);
-            redAnimalsInHerds.AddConstraint(avoidQuestTargetFar);
+            predatorsInHerds.AddItem(predatorType, numPredatorGroup, 4);
+            predatorsInHerds.SetMinDistance(0);
+            predatorsInHerds.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
+            predatorsInHerds.AddConstraint(avoidAll);
+            predatorsInHerds.AddConstraint(avoidWater);
+            predatorsInHerds.AddConstraint(predatorConstraintType);
+            predatorsInHerds.AddConstraint(predatorConstraintClass);
+            predatorsInHerds.AddConstraint(avoidPlayerFar);
+            predatorsInHerds.AddConstraint(avoidQuestTargetFar);
             // Predator groups scale with map size: 2, 4 or 8 for Small, default or Large.
-            redAnimalsInHerds.PlaceAtLoc(0, 0.5f, 0.5f, (2*majorPolises));
+            predatorsInHerds.PlaceAtLoc(0, 0.5f, 0.5f, (2*majorPolises));
 
-        var blackPowderAnimalsInHerds = new ObjectDef("dangerous");
-            blackPowderAnimalsInHerds.AddItem(dangerousType, suggestedDangerousTypeNum, 4);
-            blackPowderAnimalsInHerds.SetMinDistance(0);
-            blackPowderAnimalsInHerds.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
-            blackPowderAnimalsInHerds.AddConstraint(avoidAll);
-            blackPowderAnimalsInHerds.AddConstraint(avoidPlayerFar);
-            blackPowderAnimalsInHerds.AddConstraint(avoidDangerousPredator);
-            blackPowderAnimalsInHerds.AddConstraint(dangerousPredatorConstraintClass);
-            blackPowderAnimalsInHerds.AddConstraint(avoidQuestTarget);
+        var dangerousAnimalsInHerds = new ObjectDef("dangerous");
+            dangerousAnimalsInHerds.AddItem(dangerousType, suggestedDangerousTypeNum, 4);
+            dangerousAnimalsInHerds.SetMinDistance(0);
+            dangerousAnimalsInHerds.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
+            dangerousAnimalsInHerds.AddConstraint(avoidAll);
+            dangerousAnimalsInHerds.AddConstraint(avoidPlayerFar);
+            dangerousAnimalsInHerds.AddConstraint(avoidDangerousPredator);
+            dangerousAnimalsInHerds.AddConstraint(dangerousPredatorConstraintClass);
+            dangerousAnimalsInHerds.AddConstraint(avoidQuestTarget);
         // place packs depending on map size
         for (int i = 1; i < 3 * majorPolises; i++)
         {
-            blackPowderAnimalsInHerds.PlaceAtLoc(0, 0.5f, 0.5f, 1);
+            dangerousAnimalsInHerds.PlaceAtLoc(0, 0.5f, 0.5f, 1);
         }
 
         var fish = new ObjectDef("fish");
