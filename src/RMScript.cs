@@ -139,7 +139,7 @@ using System.Collections.Generic;
 		GetTerrain("Greek Isles");
             // Elevation parameters are set before the map is initialized as water, so the
             // initialization uses them.
-            RandomMap.SetMapElevationParameters(ElevationType.ELEVATION_MAP_DEFAULT, 2f/100f, 7, 0.5f, 8f);
+            RandomMap.SetMapElevationParameters(ElevationType.ELEVATION_MAP_DEFAULT, 0.02f, 7, 0.5f, 8f);
             RandomMap.InitializeAsWater(waterType, 5f, 2f);
            RandomMap.SetMapType("water");
 
@@ -177,7 +177,7 @@ using System.Collections.Generic;
             Constraint avoidWater = new TerrainDistanceConstraint("avoid water", "Land", false, 3);
             Constraint landConstraint = new TerrainDistanceConstraint("land constraint", "Land", true, 10);
             Constraint avoidPlayer = new ClassDistanceConstraint("keep away from the player", playerClass, 15);
-            Constraint avoidPlayerFar = new ClassDistanceConstraint("keep away from the player far", playerClass, 30 + 0);
+            Constraint avoidPlayerFar = new ClassDistanceConstraint("keep away from the player far", playerClass, 30);
     // avoid the questTargets
             Constraint avoidQuestTarget = new ClassDistanceConstraint("quest target constraint", questTargetClass, 4);
 
@@ -524,10 +524,8 @@ using System.Collections.Generic;
         }
 
         // place meat
-        int numPredatorGroup = -1;
         var predatorsInHerds = new ObjectDef("predator");
-            numPredatorGroup = RandomMap.RandInt(1, suggestedPredatorNum);
-            predatorsInHerds.AddItem(predatorType, numPredatorGroup, 4);
+            predatorsInHerds.AddItem(predatorType, RandomMap.RandInt(1, suggestedPredatorNum), 4);
             predatorsInHerds.SetMinDistance(0);
             predatorsInHerds.SetMaxDistance(RandomMap.XFractionToMeters(0.5f));
             predatorsInHerds.AddConstraint(avoidAll);
@@ -537,7 +535,7 @@ using System.Collections.Generic;
             predatorsInHerds.AddConstraint(avoidPlayerFar);
             predatorsInHerds.AddConstraint(avoidQuestTargetFar);
             // Predator groups scale with map size: 2, 4 or 8 for Small, default or Large.
-            predatorsInHerds.PlaceAtLoc(0, 0.5f, 0.5f, (2*majorPolises));
+            predatorsInHerds.PlaceAtLoc(0, 0.5f, 0.5f, 2 * majorPolises);
 
         var dangerousAnimalsInHerds = new ObjectDef("dangerous");
             dangerousAnimalsInHerds.AddItem(dangerousType, suggestedDangerousTypeNum, 4);
@@ -715,7 +713,7 @@ using System.Collections.Generic;
 
         // Spawning stops at 180 population, or once the ATTACK_COMPLETE quest variable is no
         // longer 0.
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         // Deploy first, then fire the move trigger, so the units just created are included in the
@@ -875,7 +873,7 @@ using System.Collections.Generic;
             TriggerCondition_QuestVarCheck(strReqQuestVar, "==", 0);
         }
 
-        TriggerCondition_PlayerPopulation(playerID, "<", 180);
+        TriggerCondition_PlayerPopulation(playerID, "<", m_MaxPopAllowed);
         TriggerCondition_QuestVarCheck("ATTACK_COMPLETE", "==", 0);
 
         TriggerEffect_ArmyDeploy(playerID, armyIDDeploy, strDeployUnit, deployStr, 1, deploy_success);
